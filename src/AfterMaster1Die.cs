@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to the StateMachineBehaviour defaults.
+/// </summary>
+public class AfterMaster1Die:StateMachineBehaviour{
+
+}
