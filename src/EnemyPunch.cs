@@ -9,7 +9,7 @@ public class EnemyPunch : MonoBehaviour {
 		Debug.Log ("Punch Trigger " + C.name);
 		if (C.GetComponent<EnemyAI> () && C.GetComponent<EnemyAI> ().currentHealth > 0) 
 		{
-			C.transform.root.SendMessage ("ReceiveDamage", 25f);
+			C.transform.root.SendMessage ("ReceiveDamage", 25);
 		}
 		// Presence is checked on the root, but health is read from the hit collider itself.
 		if (C.transform.root.GetComponent<EnemyScript> () && C.GetComponent<EnemyScript> ().health > 0) 

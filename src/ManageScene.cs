@@ -138,6 +138,7 @@ public class ManageScene : MonoBehaviour
         currentScene = SceneManager.GetActiveScene().buildIndex;
         KnockOutBtn = MainPlayerControls.transform.FindChild("KnockOut").gameObject;
         InGameTipsPanel = UICanvas.transform.FindChild("InGameTipsPanel").gameObject;
+        PanelLock = UICanvas.transform.FindChild("PanelLock").gameObject;
         WoodRaft = GameObject.Find("WoodRaft");
         WoodCamp = GameObject.Find("WoodCamp");
         readMapBtn = UICanvas.transform.FindChild("ReadMapBtn").gameObject;
@@ -307,7 +308,7 @@ public class ManageScene : MonoBehaviour
         Car_Btn.SetActive(false);
 
 
-        if (currentScene == 2 || currentScene == 6 || currentScene == 11 || currentScene == 14 || currentScene == 18)
+        if (currentScene == 2 || currentScene == 6 || currentScene == 7 || currentScene == 11 || currentScene == 14 || currentScene == 19)
         {
             BossCar.SetActive(false);
         }
@@ -1389,7 +1390,7 @@ public class ManageScene : MonoBehaviour
             {
                 GM.Instruction_2("Wait for the Boss!");
             }
-            else if (currentScene == 11 || currentScene == 14 || currentScene == 18)
+            else if (currentScene == 11 || currentScene == 14)
             {
                 GM.Instruction_2("Wait for the terrorist");
                 if (GetComponent<AudioSource>().clip.name != "Action Ambience")

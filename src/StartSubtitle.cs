@@ -481,7 +481,7 @@ public class StartSubtitle : MonoBehaviour {
 			//-------------------------------------------------------------------------//
 			//Reseting subtitle
 			
-			GameObject.Find ("ManageScene").GetComponent<ManageScene> ().SubtitleOn ();
+			MS.SubtitleOn ();
 			
 			//-------------------------------------------------------------------------//
 			//Make sure it wont call again
@@ -583,7 +583,7 @@ public class StartSubtitle : MonoBehaviour {
 			//-------------------------------------------------------------------------//
 			//Reseting subtitle
 			
-			GameObject.Find ("ManageScene").GetComponent<ManageScene> ().SubtitleOn ();
+			MS.SubtitleOn ();
 
 			//-------------------------------------------------------------------------//
 			//Activating Another Collider to Change the waitingEnemies state
@@ -842,9 +842,7 @@ public class StartSubtitle : MonoBehaviour {
 			
 			// Mission Done.
 			if (LastSub) {
-				// Looks up a separate object named "ManageScene", not the ManageScene on
-				// GameManager held in MS.
-				GameObject.Find ("ManageScene").GetComponent<ManageScene> ().ShowExitPoint(true);
+				MS.ShowExitPoint(true);
 			}
 			
 			if(LastLevelEnd){
