@@ -195,7 +195,6 @@ public static class Scenes
         Add<CapsuleCollider>(body);
         Add<EnemyPunch>(Box(O("Fist", player, 0, 0, 1), 0.4f, 0.4f, 0.4f).gameObject);
         Box(O("handler@weaponName", player, 0, 0, -0.6f), 0.2f, 0.2f, 0.2f);
-        Add<BladeRange>(Box(O("BladeRange", player), 30, 2, 30).gameObject);
         var sniper = O("Sniper", null, 0, 1, 0);
         Add<GunHanddle>(sniper);
         Add<FPSController>(sniper);
@@ -220,6 +219,7 @@ public static class Scenes
         Add<Blade_level3>(Zone("Blade", -20, -40));
         Zone("DetectionArea", 0, -40, "DetectionArea").GetComponent<BoxCollider>().size = new Vector3(20, 2, 20);
         O("PlayerDestination", null, 0, 1, -30);
+        Add<BladeRange>(Box(O("BladeRange", null, 0, 1, 0), 30, 2, 30).gameObject);
         O("Temple_Front", null, 991, 998, 990);
         O("TempleOutside_Front", null, -123, 0, 60);
 

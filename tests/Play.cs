@@ -10,8 +10,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Loads a scene through the example's scene list and plays it with the example's commands.</summary>
-public abstract class Play
+public abstract class Play : IDisposable
 {
+    public void Dispose() => System.IO.File.AppendAllLines("/tmp/errors.txt", Host.Errors.Select(e => GetType().Name + ": " + e.Split('\n')[0]));
+
     protected readonly StringWriter Out = new StringWriter();
 
     protected void Load(string scene, Action beforeLoad = null)
