@@ -120,13 +120,13 @@ public static class Program
         type == "GameObject" ? go : (object)go.GetComponents(typeof(Component)).FirstOrDefault(c => IsA(c.GetType(), type))
             ?? throw new ArgumentException(go.name + " has no " + type);
 
-    /// <summary>A UI button, an animation event or an asset calling a public method.</summary>
+    /// <summary>A UI button, an animation event or an asset calling a method of a component.</summary>
     static void Call(GameObject go, string member, string[] args)
     {
         int dot = member.LastIndexOf('.');
         object target = Part(go, member.Substring(0, dot));
         string name = member.Substring(dot + 1);
-        var method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+        var method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == name && m.GetParameters().Count(p => p.ParameterType != typeof(PointerEventData)) == args.Length)
             ?? throw new ArgumentException("No method " + member + " taking " + args.Length + " arguments");
         int i = 0;

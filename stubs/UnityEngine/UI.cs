@@ -40,6 +40,7 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float value;
+        /// <summary>Set by the player's drag (the host calls set_value).</summary>
+        public float value { get; set; }
     }
 }
