@@ -12,7 +12,8 @@ using Xunit;
 /// <summary>Loads a scene through the example's scene list and plays it with the example's commands.</summary>
 public abstract class Play : IDisposable
 {
-    public void Dispose() => System.IO.File.AppendAllLines("/tmp/errors.txt", Host.Errors.Select(e => GetType().Name + ": " + e.Split('\n')[0]));
+    /// <summary>No script logged an error or threw while the job was played.</summary>
+    public void Dispose() => Assert.Empty(Host.Errors);
 
     protected readonly StringWriter Out = new StringWriter();
 
