@@ -219,7 +219,7 @@ public static class Scenes
         Add<Blade_level3>(Zone("Blade", -20, -40));
         Zone("DetectionArea", 0, -40, "DetectionArea").GetComponent<BoxCollider>().size = new Vector3(20, 2, 20);
         O("PlayerDestination", null, 0, 1, -30);
-        Add<BladeRange>(Box(O("BladeRange", null, 0, 1, 0), 30, 2, 30).gameObject);
+        Add<BladeRange>(Box(O("BladeRange", null, -70, 1, 0), 30, 2, 30).gameObject);
         O("Temple_Front", null, 991, 998, 990);
         O("TempleOutside_Front", null, -123, 0, 60);
 

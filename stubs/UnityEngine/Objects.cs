@@ -36,7 +36,7 @@ namespace UnityEngine
         }
         public static Object FindObjectOfType(Type type) =>
             Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-                .FirstOrDefault(c => type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled));
+                .FirstOrDefault(type.IsInstanceOfType);
     }
 
     public sealed class GameObject : Object
