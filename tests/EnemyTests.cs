@@ -167,6 +167,16 @@ public class EnemyTests : Play
         Assert.DoesNotContain("ShowInterstitial(4)", Log);
     }
 
+    [Theory]
+    [InlineData(7)]
+    [InlineData(19)]
+    public void J19_The_boss_car_waits_hidden_in_every_boss_level(int level)
+    {
+        Load("level" + level);
+        Do("wait 0.04");
+        Assert.False(Active("BossCar"));
+    }
+
     [Fact]
     public void J19_The_boss_car_drives_to_its_target_and_releases_the_boss_who_escapes()
     {

@@ -282,8 +282,6 @@ namespace UnityEngine
         /// <summary>Adds a scene to the build's list; its build index is its place in the list.</summary>
         public static void Register(string name, Action build) => Engine.scenes.Add((name, build));
         public static void Load(string nameOrPath) => Engine.LoadNow(Engine.SceneIndex(nameOrPath));
-        public static void Load(int buildIndex) => Engine.LoadNow(buildIndex);
-        public static void Frame() => Engine.Frame();
         public static void Run(float seconds) { for (int i = (int)Math.Round(seconds / 0.02); i > 0; i--) Engine.Frame(); }
         public static void Key(string name, bool down) { if (down) Input.keys.Add(name); else Input.keys.Remove(name); }
         /// <summary>A mouse click at a screen point, seen by the next frame.</summary>

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 right => new Vector3(1, 0, 0);
         public float sqrMagnitude => x * x + y * y + z * z;
         public float magnitude => (float)Math.Sqrt(sqrMagnitude);
         public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
@@ -45,12 +44,6 @@ namespace UnityEngine
         internal Num.Vector3 N => new Num.Vector3(x, y, z);
         internal static Vector3 From(Num.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
         public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
-    }
-
-    public struct Vector2
-    {
-        public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
     }
 
     public struct Quaternion

@@ -11,7 +11,6 @@ namespace UnityEngine
         internal static double now, unscaled;
         internal static bool inFixed;
         public static float time => (float)now;
-        public static float unscaledTime => (float)unscaled;
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime => 0.02f;
         public static float deltaTime => inFixed ? fixedDeltaTime : 0.02f * timeScale;
@@ -78,10 +77,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
         /// <summary>How often Play() was called; a clip plays from its start each time.</summary>
         public int plays { get; private set; }
-        public void Play() { isPlaying = true; plays++; }
+        public void Play() => plays++;
     }
 
     public class Camera : Behaviour
@@ -118,7 +116,6 @@ namespace UnityEngine
 
     public class GUITexture : Behaviour
     {
-        public Texture texture;
         public Rect pixelInset;
     }
 

@@ -9,10 +9,7 @@ namespace UnityEngine.SceneManagement
         public string path => Engine.ScenePath(name);
     }
 
-    public class AsyncOperation
-    {
-        public bool isDone => false;
-    }
+    public class AsyncOperation { }
 
     public static class SceneManager
     {
