@@ -193,7 +193,8 @@ public static class Scenes
         var body = O("Player", player, tag: "Player");
         Add<vCharacter>(body);
         Add<CapsuleCollider>(body);
-        Add<EnemyPunch>(Box(O("Fist", player, 0, 0, 1), 0.4f, 0.4f, 0.4f).gameObject);
+        // The fist's hit box is on only during a punch, as its animation switches it.
+        Add<EnemyPunch>(Box(O("Fist", player, 0, 0, 1, active: false), 0.4f, 0.4f, 0.4f).gameObject);
         Box(O("handler@weaponName", player, 0, 0, -0.6f), 0.2f, 0.2f, 0.2f);
         var sniper = O("Sniper", null, 0, 1, 0);
         Add<GunHanddle>(sniper);

@@ -12,7 +12,7 @@ public class EnemyTests : Play
 
     void Punch(string at)
     {
-        Do("move Shadow_Player 0 1 0", "wait 0.04", "move Shadow_Player " + at, "wait 0.04");
+        Do("move Shadow_Player " + at, "call Shadow_Player/Fist GameObject.SetActive true", "wait 0.04", "call Shadow_Player/Fist GameObject.SetActive false");
     }
 
     [Fact]

@@ -100,6 +100,7 @@ namespace UnityEngine
 
         internal static void Deactivated(GameObject g)
         {
+            Physics.Drop(g);
             foreach (var mb in g.components.OfType<MonoBehaviour>().ToList())
             {
                 coroutines.RemoveAll(c => c.owner == mb);

@@ -85,6 +85,8 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         internal static void Reset() => touching.Clear();
+        /// <summary>An object that goes inactive leaves its contacts at once, so it enters anew when it comes back.</summary>
+        internal static void Drop(GameObject g) => touching.RemoveWhere(p => p.Item1.gameObject == g || p.Item2.gameObject == g);
 
         static List<Collider> LiveColliders() =>
             Engine.components.OfType<Collider>().Where(c => c.Live && !c.transform.root.gameObject.isPrefab).ToList();
