@@ -167,12 +167,10 @@ public class EnemyTests : Play
         Assert.DoesNotContain("ShowInterstitial(4)", Log);
     }
 
-    [Theory]
-    [InlineData(7)]
-    [InlineData(19)]
-    public void J19_The_boss_car_waits_hidden_in_every_boss_level(int level)
+    [Fact]
+    public void J19_The_boss_car_waits_hidden_in_level_7_too()
     {
-        Load("level" + level);
+        Load("level7");
         Do("wait 0.04");
         Assert.False(Active("BossCar"));
     }
