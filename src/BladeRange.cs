@@ -23,6 +23,8 @@ public class BladeRange : MonoBehaviour {
 		// Only enemies closer than 15 units count. The method returns null when the list is empty
 		// or nobody is that close.
 		float enemyDistanceFiller = 15.0f;
+		// An enemy destroyed inside the trigger never leaves it, so it is dropped here.
+		EnemyInSphere.RemoveAll (e => !e);
 
 		foreach (GameObject singleEnemy in EnemyInSphere) {
 			enemyDistanceFound = Vector3.Distance (singleEnemy.transform.position, this.transform.position);

@@ -54,12 +54,13 @@ public class CarWaypointTraffic : MonoBehaviour {
         {
             // While the player object is inactive, distance is measured to the object named
             // "ToonCar".
+            GameObject Target = Player;
             if (!Player.activeInHierarchy)
             {
-                Player = GameObject.Find("ToonCar");
+                Target = GameObject.Find("ToonCar");
             }
 
-            distance = Vector3.Distance(transform.position, Player.transform.position);
+            distance = Vector3.Distance(transform.position, Target.transform.position);
 
             if (distance < distanceToStartEngine)
             {

@@ -54,6 +54,7 @@ public class CustomWeaponController : MonoBehaviour
                 if (hit.collider.gameObject.GetComponent<Invector.v_AIController>())
                 {
                     GO = Instantiate(BloodSplash, hit.point, Quaternion.identity);
+                    Destroy(GO, .85f);
                     hit.collider.gameObject.SendMessage("GunDamage");
                     EnemiesInRange.Remove(hit.transform);
                 }

@@ -29,7 +29,7 @@ public class EnemyAI : MonoBehaviour {
 	GameObject PlayerDestination;
 	bool suspiciousActivityDetected;
 	// Use this for initialization
-	void Start () {
+	protected virtual void Start () {
 		died = false;
 		AIController = GetComponent<AICharacterControl> ();
 		agentView = GetComponentInChildren<AIAgentView> ();

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Inherits all EnemyAI behaviour; its own empty Start hides the base Start.
+/// Inherits all EnemyAI behaviour; its own Start runs the base Start.
 /// </summary>
 public class EnemyHealth : EnemyAI {
 	// Use this for initialization
-	void Start () {
-	
+	protected override void Start () {
+		base.Start ();
 	}
 	
 

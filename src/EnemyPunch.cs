@@ -11,8 +11,7 @@ public class EnemyPunch : MonoBehaviour {
 		{
 			C.transform.root.SendMessage ("ReceiveDamage", 25);
 		}
-		// Presence is checked on the root, but health is read from the hit collider itself.
-		if (C.transform.root.GetComponent<EnemyScript> () && C.GetComponent<EnemyScript> ().health > 0) 
+		if (C.transform.root.GetComponent<EnemyScript> () && C.transform.root.GetComponent<EnemyScript> ().health > 0) 
 		{
 			C.transform.root.SendMessage ("ReceiveDamage", 25f);
 		}

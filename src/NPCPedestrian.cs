@@ -79,11 +79,11 @@ public class NPCPedestrian : MonoBehaviour
 		anim.SetBool ("IsWalking", false);
 		anim.SetBool ("IsIdle", false);
 		PedestrianDied = true;
-		// Removing this script also stops its repeating invokes; the coroutine below runs on this
-		// same component, so it may never reach its animator removal.
+		// Removing this script also stops its repeating invokes and coroutines, so the animator's
+		// removal is timed rather than left to a coroutine here.
 		Destroy (GetComponent<NPCPedestrian> ());
 		Destroy (GetComponent<CapsuleCollider> ());
-		StartCoroutine ("DestroyAnimator");
+		Destroy (GetComponent<Animator> (), 2);
 	}
 
 	IEnumerator DestroyAnimator()
@@ -96,11 +96,12 @@ public class NPCPedestrian : MonoBehaviour
     {
 		
 		// Once the player object is inactive, distances are measured to "ToonCar" instead.
+		GameObject Target = Player;
 		if (!Player.activeInHierarchy) {
-			Player = GameObject.Find ("ToonCar");
+			Target = GameObject.Find ("ToonCar");
 		}
 
-		distance = Vector3.Distance (transform.position, Player.transform.position);
+		distance = Vector3.Distance (transform.position, Target.transform.position);
 		if (distance < 30.0f)
         {
 			

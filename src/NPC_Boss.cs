@@ -80,10 +80,10 @@ public class NPC_Boss : MonoBehaviour
     }
     public void ApplyDamage(int damage)
     {
-        // No lower clamp: health can go below zero, and further damage calls Die again.
+        // No lower clamp: health can go below zero, but Die runs once.
         currentHealth -= damage;
 
-        if (currentHealth <= 0)
+        if (currentHealth <= 0 && !PedestrianDied)
         {
             Die();
         }

@@ -10,11 +10,12 @@ public class autoMove : MonoBehaviour {
 	private float moveInterval = 0f;
 
 	private Vector3 _position;
+	private Vector3 _basePosition;
 
 	// Use this for initialization
 	void Start () {
 
-		_position = moveObj.transform.localPosition;
+		_basePosition = _position = moveObj.transform.localPosition;
 
 	}
 	
@@ -25,12 +26,12 @@ public class autoMove : MonoBehaviour {
 		if(moveFlag && noticeTrigger && Time.timeScale > 0.5f){
 
 			if(rightLeftFlag){
-				_position = new Vector3(_position.x + Mathf.PingPong(Time.time * 2f, 1f) - 0.5f, _position.y, _position.z);
+				_position = new Vector3(_basePosition.x + Mathf.PingPong(Time.time * 2f, 1f) - 0.5f, _position.y, _position.z);
 			}
 			
 
 			if(upDownFlag){
-				_position = new Vector3(_position.x, _position.y + Mathf.PingPong(Time.time * 2f, 1f) - 0.5f, _position.z);
+				_position = new Vector3(_position.x, _basePosition.y + Mathf.PingPong(Time.time * 2f, 1f) - 0.5f, _position.z);
 			}
 			
 		}

@@ -84,7 +84,7 @@ public class simpleHeliController : MonoBehaviour {
 		}
 		curEngineForce = maxEngineForce;
 
-		this.gameObject.GetComponent<Rigidbody>().centerOfMass = heliCenter.position;
+		this.gameObject.GetComponent<Rigidbody>().centerOfMass = heliCenter.localPosition;
 
 		// This sets gravity for every body in the scene, not just this craft.
 		Physics.gravity = new Vector3(0f, -9.8f, 0f);
@@ -124,10 +124,11 @@ public class simpleHeliController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Holds the craft still every frame once SetupPlane has set the flag.
+		// Holds the craft still for the first frame after SetupPlane has set the flag.
 		if(initStateFlag){
 			gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero ;
 			gameObject.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+			initStateFlag = false;
 
 		}
 		
@@ -286,7 +287,7 @@ public class simpleHeliController : MonoBehaviour {
 		stopEngine = false;
 		
 		initStateFlag = true;
-		helibody.rotation = new Quaternion(0f, 0f, 0f, 0f);
+		helibody.rotation = Quaternion.identity;
 
 		collisionEnterFlag = false;
 		triggerEnterFlag = false;

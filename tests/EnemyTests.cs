@@ -40,6 +40,14 @@ public class EnemyTests : Play
         Assert.True(Police.GetBool("Attack"));
         Do("wait 12");
         Assert.Equal("Player", Target.name);
+
+        Level(3);
+        Object.Destroy(C<EnemyAI>("Enemies/PatrolPolice"));
+        Do("wait 0.02");
+        G("Enemies/PatrolPolice").AddComponent<EnemyHealth>();
+        Manage("ReleaseEnemies true");
+        Do("move Shadow_Player 0 1 -34", "wait 5");
+        Assert.True(Police.GetBool("Attack"));
     }
 
     [Fact]
@@ -154,6 +162,9 @@ public class EnemyTests : Play
         var native = C<Animator>("Native");
         Punch("0 1 -11.5");
         Assert.Equal(75f, C<EnemyScript>("Native").health);
+        G("Native/HealthBarC").AddComponent<BoxCollider>();
+        Punch("0 3.5 -11.5");
+        Assert.Equal(50f, C<EnemyScript>("Native").health);
         Do("move Native 0 1 -34", "move Shadow_Player 0 1 0", "wait 0.2");
         Assert.True(native.GetBool("Running"));
         Do("move Native 0 1 -2", "wait 0.06");

@@ -60,6 +60,9 @@ public class RestTests : Play
         Assert.Equal(180f, G("Shuriken").transform.eulerAngles.y, 1);
         Do("wait 1");
         Assert.Equal(0, Count("Shuriken"));
+        G("PatrolPolice").SendMessage("ReceiveDamage", 100);
+        Do("wait 3.1", "call BladeRange BladeRange.ClosestEnemy");
+        Assert.Null(C<BladeRange>("BladeRange").closeEnemyGO);
     }
 
     [Fact]

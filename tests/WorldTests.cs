@@ -42,6 +42,9 @@ public class WorldTests : Play
         Do("move ToonCar 60 1 30", "wait 0.3");
         Assert.False(Agent("Pedestrian1").enabled);
         Assert.True(Agent("TrafficCar").enabled);
+        Manage("EnterCar");
+        Do("wait 1.1", "move ToonCar 200 1 200", "move Shadow_Player -40 1 20", "move TrafficCar -40 1 40", "wait 0.3");
+        Assert.True(Agent("Pedestrian1").enabled && Agent("TrafficCar").enabled);
     }
 
     [Theory]
@@ -91,6 +94,8 @@ public class WorldTests : Play
         Assert.Equal(180f, G("WoodRaft/Helicopter/Propeller").transform.localRotation.eulerAngles.y, 0);
         Assert.NotEqual(Quaternion.identity, G("WoodRaft/Helicopter/Deck").transform.localRotation);
         Assert.NotEqual(Vector3.zero, G("Wave").transform.localPosition);
+        Assert.Equal(Vector3.zero, C<Rigidbody>(Raft).centerOfMass);
+        for (int i = 0; i < 4; i++, Do("wait 0.3")) Assert.InRange(G("Wave").transform.localPosition.y, -0.5f, 0.5f);
         Do("axis Vertical 1", "wait 1");
         float forward = C<Rigidbody>(Raft).velocity.z;
         Assert.True(forward > 5);
@@ -105,6 +110,8 @@ public class WorldTests : Play
         Assert.Equal(new Vector3(-100, 0, 20), G(Raft).transform.position);
         Assert.Equal(Vector3.zero, C<Rigidbody>(Raft).velocity);
         Assert.True(Active("WoodRaft/RingArrow"));
+        Do("axis Vertical 1", "wait 1");
+        Assert.True(C<Rigidbody>(Raft).velocity.z > 5);
         CrossPlatformInputManager.SetAxis("Vertical", 0);
     }
 

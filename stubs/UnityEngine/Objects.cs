@@ -51,7 +51,8 @@ namespace UnityEngine
             Engine.objects.Add(this);
             Attach(new Transform());
         }
-        public Transform transform => (Transform)components[0];
+        /// <summary>Throws for a destroyed object, as in Unity.</summary>
+        public Transform transform => destroyed ? throw new InvalidOperationException(name + " is destroyed") : (Transform)components[0];
         public GameObject gameObject => this;
         public string tag { get => objTag; set => objTag = value; }
         public bool activeSelf => active;
