@@ -80,10 +80,10 @@ public class NPC_Boss : MonoBehaviour
     }
     public void ApplyDamage(int damage)
     {
-        // No lower clamp: health can go below zero, but Die runs once.
+        // No lower clamp: health can go below zero, but Die runs only on the hit that crosses zero.
         currentHealth -= damage;
 
-        if (currentHealth <= 0 && !PedestrianDied)
+        if (currentHealth <= 0 && currentHealth + damage > 0)
         {
             Die();
         }

@@ -229,9 +229,9 @@ public class EnemyTests : Play
     }
 
     [Fact]
-    public void J19_Killing_the_boss_wins()
+    public void J19_Killing_the_boss_wins_also_while_it_runs()
     {
-        Level(6);
+        Level(14);
         Manage("StartLevelMission 0");
         Do("wait 16", "call BossCar/MafiaBoss NPC_Boss.ApplyDamage 60");
         Assert.DoesNotContain("ShowInterstitial(4)", Log);
