@@ -34,9 +34,9 @@ public class AudioManager : MonoBehaviour {
 
         GameAudio = GetComponent<AudioSource>();
         if(currentScene == 2)
-            GameAudio.GetComponent<AudioSource>().clip = farmSound;
+            GameAudio.clip = farmSound;
         else 
-            GameAudio.GetComponent<AudioSource>().clip = NormalModeSound;
+            GameAudio.clip = NormalModeSound;
 
         GameAudio.Play();
     }
@@ -49,28 +49,28 @@ public class AudioManager : MonoBehaviour {
         switch (MusicType)
         {
             case "Normal":
-                GameAudio.GetComponent<AudioSource>().clip = NormalModeSound;
+                GameAudio.clip = NormalModeSound;
                 break;
             case "Fight":
-                GameAudio.GetComponent<AudioSource>().clip = FightModeSound;
+                GameAudio.clip = FightModeSound;
                 break;
             case "Crouch":
-                GameAudio.GetComponent<AudioSource>().clip = CrouchModeSound;
+                GameAudio.clip = CrouchModeSound;
                 break;
             case "Run":
-                GameAudio.GetComponent<AudioSource>().clip = RunningModeSound;
+                GameAudio.clip = RunningModeSound;
                 break;
             case "Alarm":
-                GameAudio.GetComponent<AudioSource>().clip = AlarmModeSound;
+                GameAudio.clip = AlarmModeSound;
                 break;
             case "ReadingMap":
-                GameAudio.GetComponent<AudioSource>().clip = ReadingMapSound;
+                GameAudio.clip = ReadingMapSound;
                 break;
             case "Farm":
-                GameAudio.GetComponent<AudioSource>().clip = farmSound;
+                GameAudio.clip = farmSound;
                 break;
             case "Action":
-                GameAudio.GetComponent<AudioSource>().clip = actionSound;
+                GameAudio.clip = actionSound;
                 break;
         }
         GameAudio.Play();

@@ -25,7 +25,7 @@ public class EnemyScript : MonoBehaviour {
 	GameObject GM;
 	// Use this for initialization
 	void Start () {
-		GM = GameObject.Find ("GameManager").gameObject;
+		GM = GameObject.Find ("GameManager");
 		agent = GetComponent<NavMeshAgent> ();
 		animator = GetComponent<Animator> ();
 		Died = false;

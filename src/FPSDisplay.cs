@@ -11,6 +11,6 @@ public class FPSDisplay : MonoBehaviour {
 		// shows 60.
 		deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
 		fps= 1.0f / deltaTime;
-		DisplayText.GetComponent<Text>().text = "Current FPS is : "+fps;
+		DisplayText.text = "Current FPS is : "+fps;
 	}
 }

@@ -133,8 +133,8 @@ public class GameManager : MonoBehaviour {
 		Destroy (CollectedItem);
 		ItemsCollected++;
 		// Tallies persist per tag across sessions; a stored 2 becomes 3.
-		PlayerPrefs.SetInt(CollectedItem.tag.ToString(), PlayerPrefs.GetInt(CollectedItem.tag.ToString()) + 1);
-		Debug.Log (CollectedItem.tag.ToString() + " Collected" + PlayerPrefs.GetInt(CollectedItem.tag.ToString()));
+		PlayerPrefs.SetInt(CollectedItem.tag, PlayerPrefs.GetInt(CollectedItem.tag) + 1);
+		Debug.Log (CollectedItem.tag + " Collected" + PlayerPrefs.GetInt(CollectedItem.tag));
 		// Level 2 shows the exit after 3 items, level 7 after 6.
 		if ((level == 2) && ItemsCollected >= 3)
 		{

@@ -16,7 +16,7 @@ public class MainMenuNewOne : MonoBehaviour {
 		instanceGlobalPrefab = GameObject.Find("Global(Clone)");
 
 		if(instanceGlobalPrefab == null){
-			instanceGlobalPrefab = (GameObject)Instantiate (globalPrefab, transform.position, Quaternion.identity);
+			instanceGlobalPrefab = Instantiate (globalPrefab, transform.position, Quaternion.identity);
 		}
 
 		// The splash stays up for two seconds before the submenu scene loads.

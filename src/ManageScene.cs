@@ -143,34 +143,34 @@ public class ManageScene : MonoBehaviour
         WoodCamp = GameObject.Find("WoodCamp");
         readMapBtn = UICanvas.transform.FindChild("ReadMapBtn").gameObject;
         mapProgress = UICanvas.transform.FindChild("MapProgress").GetComponent<Image>();
-        MainPlayerCamera = GameObject.Find("3rdPersonCamera").gameObject;
-        ExitPoint = GameObject.Find("ExitPoint").gameObject;
+        MainPlayerCamera = GameObject.Find("3rdPersonCamera");
+        ExitPoint = GameObject.Find("ExitPoint");
         ShootBtn = MainPlayerControls.transform.FindChild("ShootBtn").gameObject;
-        Enemies = GameObject.Find("Enemies").gameObject;
+        Enemies = GameObject.Find("Enemies");
         LookCamera = UICanvas.transform.FindChild("CameraMove").gameObject;
         ConsoliAds.Instance.HideBanner();
 
         //for Sniper
         sniperControls = UICanvas.transform.FindChild("SniperControls").gameObject;
-        sniperCamera = GameObject.Find("AS_ActionCamera").gameObject;
+        sniperCamera = GameObject.Find("AS_ActionCamera");
         switchPlayerBtn = UICanvas.transform.FindChild("SwitchPlayerBtn").gameObject;
         zoomSlider = sniperControls.transform.FindChild("zoomSlider").gameObject;
 
         //if in car
-        Car = GameObject.Find("ToonCar").gameObject;
-        Car_Manager = GameObject.Find("Car Manager").gameObject;
+        Car = GameObject.Find("ToonCar");
+        Car_Manager = GameObject.Find("Car Manager");
         Car_Controls = UICanvas.transform.FindChild("CarControls").gameObject;
-        Car_Camera = GameObject.Find("Car Camera").gameObject;
+        Car_Camera = GameObject.Find("Car Camera");
         Car_Btn = UICanvas.transform.FindChild("Car Btn").gameObject;
 
 
      
-        PickUps = GameObject.Find("PickUps").gameObject;
+        PickUps = GameObject.Find("PickUps");
         // Only these scenes contain a BossCar. Elsewhere the field stays null, so boss-car calls
         // must be limited to these scenes.
         if (currentScene == 2 || currentScene == 6 || currentScene == 7 || currentScene == 11 || currentScene == 14 || currentScene == 19)
         {
-            BossCar = GameObject.Find("BossCar").gameObject;
+            BossCar = GameObject.Find("BossCar");
         }
 
 
@@ -284,7 +284,7 @@ public class ManageScene : MonoBehaviour
         InvokeRepeating("ShowHints", 0.1f, 4.5f);
 
         //Unlock level
-        PlayerPrefs.SetInt(("UnlockLevel" + currentScene).ToString(), 1);
+        PlayerPrefs.SetInt("UnlockLevel" + currentScene, 1);
 
 
 
@@ -1325,7 +1325,7 @@ public class ManageScene : MonoBehaviour
     {
         // Stores the source so the one-argument overload can hide or show it later. Player
         // controls are hidden while the lock panel is up.
-        PanelLockSource = source.gameObject;
+        PanelLockSource = source;
         source.SetActive(value);
         if(PanelLock)
         {

@@ -31,7 +31,7 @@ public class NPC_Boss : MonoBehaviour
         Player = GameObject.FindGameObjectWithTag("Player");
         anim = GetComponent<Animator>();
         MS = GameObject.Find("GameManager").GetComponent<ManageScene>();
-		GM = MS.gameObject.GetComponent<GameManager> ().GetComponent<GameManager>();
+		GM = MS.GetComponent<GameManager> ();
         InvokeRepeating("CustomUpdateForAminator", 0.1f, 0.5f);
     }
 

@@ -16,7 +16,7 @@ public class ObjectPickup : MonoBehaviour
     {
         // Needs objects named "GameManager" and "Shadow_Player" in the scene.
         GM = GameObject.Find("GameManager").GetComponent<ManageScene>();
-        Player = GameObject.Find("Shadow_Player").gameObject;
+        Player = GameObject.Find("Shadow_Player");
         Manager = GM.GetComponent<GameManager>();
 	}
     

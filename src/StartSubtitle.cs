@@ -727,7 +727,7 @@ public class StartSubtitle : MonoBehaviour {
 		// With start 0 and end 5, six calls type lines and the seventh takes the else branch.
 		if(startSubtitle <= endSubtitle){
 			
-			textComp.GetComponent<Text> ().text = string.Empty;
+			textComp.text = string.Empty;
 			// Throws IndexOutOfRangeException if startSubtitle is not below the array length.
 			message = subtitlesOfCurrentLevel [startSubtitle];
 			StartCoroutine(TypeText ());

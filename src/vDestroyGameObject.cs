@@ -9,11 +9,11 @@ public class vDestroyGameObject : MonoBehaviour {
 	IEnumerator Start () {
 			
         // Otherwise keeps its spawn rotation.
-        if (GameObject.Find("BladeRange") && GameObject.Find("BladeRange").gameObject.GetComponent<BladeRange>().closeEnemyGO != null)
+        if (GameObject.Find("BladeRange") && GameObject.Find("BladeRange").GetComponent<BladeRange>().closeEnemyGO != null)
         {
             Position = GameObject.Find("BladeRange").GetComponent<BladeRange>().closeEnemyGO.transform.position;
             // Uses this object's own height so it only turns horizontally, never tilting.
-            transform.transform.LookAt(new Vector3(Position.x, transform.position.y, Position.z));
+            transform.LookAt(new Vector3(Position.x, transform.position.y, Position.z));
         }			
 		yield return new WaitForSeconds(delay);
 		
