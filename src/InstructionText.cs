@@ -13,7 +13,7 @@ public class InstructionText : MonoBehaviour {
 	public float letterPause = 0.2f;
 	private string message;
 	private Text textComp;
-	private int currentInstrucion;
+	private int currentInstruction;
 	public string[] currentLevelInstructions;
 	private bool StartCalled;
 	private GameObject InstructionPlayButton;
@@ -27,10 +27,10 @@ public class InstructionText : MonoBehaviour {
 	{
 		// With two lines the total is 2, so only index 0 can advance to 1; this keeps the index
 		// inside the array.
-		if (StartCalled && currentInstrucion < currentLevelTotalInstruction() - 1) 
+		if (StartCalled && currentInstruction < currentLevelTotalInstruction() - 1) 
 		{
-			currentInstrucion ++;
-			gameObject.GetComponent<Text>().text = currentLevelInstructions [currentInstrucion];
+			currentInstruction ++;
+			gameObject.GetComponent<Text>().text = currentLevelInstructions [currentInstruction];
 
 			typeSound = GetComponent<AudioSource> ();
 			textComp = GetComponent<Text> ();
@@ -53,8 +53,8 @@ public class InstructionText : MonoBehaviour {
 		// The build index of the active scene picks the briefing, so scenes must stay in level
 		// order in the build settings.
 		currentLevelInstructions = Instruction (SceneManager.GetActiveScene().buildIndex);
-		currentInstrucion = 0;
-		gameObject.GetComponent<Text>().text = currentLevelInstructions [currentInstrucion];
+		currentInstruction = 0;
+		gameObject.GetComponent<Text>().text = currentLevelInstructions [currentInstruction];
 
 		typeSound = GetComponent<AudioSource> ();
 		textComp = GetComponent<Text> ();

@@ -215,7 +215,7 @@ public class ManageScene : MonoBehaviour
         ResumeMenu.SetActive(false);
 
         //WaitForSeconds
-        StartCoroutine(WaitFor2Sec());
+        StartCoroutine(WaitForLoading());
 
         //Pickup Btn
         PickUpBtn.SetActive(false);
@@ -366,7 +366,7 @@ public class ManageScene : MonoBehaviour
     /// <summary>
     /// Keeps the loading panel and hints on screen for 24 seconds, then fades to the instructions.
     /// </summary>
-    IEnumerator WaitFor2Sec()
+    IEnumerator WaitForLoading()
     {
         yield return new WaitForSeconds(24f);
         float fadeTime = Fading.GetComponent<Fading>().BeginFade(1);

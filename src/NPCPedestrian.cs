@@ -31,10 +31,10 @@ public class NPCPedestrian : MonoBehaviour
 		anim = GetComponent<Animator> ();
 		MS = GameObject.Find ("GameManager").GetComponent<ManageScene> ();
 
-		InvokeRepeating ("CustomUpdateForAminator", 0.1f, 0.5f);
+		InvokeRepeating ("CustomUpdateForAnimator", 0.1f, 0.5f);
 	}
 
-	void CustomUpdateForAminator(){
+	void CustomUpdateForAnimator(){
 
 		if (anim.isActiveAndEnabled && agent.isActiveAndEnabled)
         {

@@ -32,10 +32,10 @@ public class NPC_Boss : MonoBehaviour
         anim = GetComponent<Animator>();
         MS = GameObject.Find("GameManager").GetComponent<ManageScene>();
 		GM = MS.GetComponent<GameManager> ();
-        InvokeRepeating("CustomUpdateForAminator", 0.1f, 0.5f);
+        InvokeRepeating("CustomUpdateForAnimator", 0.1f, 0.5f);
     }
 
-    void CustomUpdateForAminator()
+    void CustomUpdateForAnimator()
     {
         // Health above zero is checked so a dead boss keeps its death animation.
         if (currentHealth>0 && anim.isActiveAndEnabled && agent.isActiveAndEnabled)

@@ -70,7 +70,7 @@ public class simpleHeliController : MonoBehaviour {
 
 	int[] _input = new int[4];
 
-	int param = 1;
+	int liftScale = 1;
 	// Use this for initialization
 	void Start () {
 		// heliCenter must have a child named Player with an Animator.
@@ -98,18 +98,18 @@ public class simpleHeliController : MonoBehaviour {
 
 	void CustomUpdate() {
 		// The integer Range excludes its max, so values run 1 to 4, one per branch.
-		int random2 = Random.Range(1,5);
+		int tilt = Random.Range(1,5);
 		T=0;
-		if(random2==1)
+		if(tilt==1)
 		{
 			NewPos = new Vector3(3f, 0f, 0f);
 			
 		}
-		else if(random2==2)
+		else if(tilt==2)
 		{
 			NewPos = new Vector3(-3f, 0f, 0f);
 		}
-		else if(random2==3)
+		else if(tilt==3)
 		{
 			NewPos = new Vector3(0f, 0f, 3f);
 
@@ -140,18 +140,18 @@ public class simpleHeliController : MonoBehaviour {
 
 		if(!dead){
 
-			float tmpZ = 0f;
+			float sinkThrust = 0f;
 
 
 			// Sinking since the last step adds thrust: a drop of 0.1 adds 1.2 to the engine force.
 			if(transform.position.y <= _lastPos.y){
-				tmpZ = (_lastPos.y - transform.position.y) * 12.0f ;
+				sinkThrust = (_lastPos.y - transform.position.y) * 12.0f ;
 			}else{
-				tmpZ = 0f;
+				sinkThrust = 0f;
 			}
 
-			// Cancels the 9.8 gravity set in Start exactly, so the craft hovers while param is 1.
-			gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * gameObject.GetComponent<Rigidbody>().mass * 9.8f * param);
+			// Cancels the 9.8 gravity set in Start exactly, so the craft hovers while liftScale is 1.
+			gameObject.GetComponent<Rigidbody>().AddForce(Vector3.up * gameObject.GetComponent<Rigidbody>().mass * 9.8f * liftScale);
 
 
 
@@ -162,14 +162,14 @@ public class simpleHeliController : MonoBehaviour {
 				Player.SetBool("Rafting",true);
 				this.Player.gameObject.transform.localPosition = PlayerPosition;
 				// Forward thrust is 1.3 times the reverse thrust.
-				gameObject.GetComponent<Rigidbody>().AddForce(gameObject.transform.forward * (curEngineForce + tmpZ) * 1.3f);
+				gameObject.GetComponent<Rigidbody>().AddForce(gameObject.transform.forward * (curEngineForce + sinkThrust) * 1.3f);
 
 				targetAngle = Quaternion.Euler(maxAngle,0f,0f);
 			}
 			else if(Input.GetKey("s") || UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis("Vertical") < -0.5f){
 				Player.SetBool("Rafting",true);
 				this.Player.gameObject.transform.localPosition = PlayerPosition;
-				gameObject.GetComponent<Rigidbody>().AddForce(-gameObject.transform.forward * (curEngineForce + tmpZ) * 1f);
+				gameObject.GetComponent<Rigidbody>().AddForce(-gameObject.transform.forward * (curEngineForce + sinkThrust) * 1f);
 
 				targetAngle = Quaternion.Euler(-maxAngle,0f,0f);
 			}else{
@@ -244,7 +244,7 @@ public class simpleHeliController : MonoBehaviour {
 
 			notice=Mathf.Abs(transform.position.y - _lastPos.y);
 
-			// Must come after the tmpZ and notice readings, which compare against the previous
+			// Must come after the sinkThrust and notice readings, which compare against the previous
 			// step.
 			_lastPos = transform.position;
 
