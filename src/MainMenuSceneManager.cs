@@ -20,7 +20,6 @@ public class MainMenuSceneManager : MonoBehaviour {
 
     public GameObject CALVAVEXSplash;
 
-	//phase 1
 	void Start () 
 	{
         CALVAVEXSplash.SetActive(true);
