@@ -308,7 +308,8 @@ public class ManageScene : MonoBehaviour
         Car_Btn.SetActive(false);
 
 
-        if (currentScene == 2 || currentScene == 6 || currentScene == 7 || currentScene == 11 || currentScene == 14 || currentScene == 19)
+        // Set in Awake only in the boss-car levels.
+        if (BossCar)
         {
             BossCar.SetActive(false);
         }
