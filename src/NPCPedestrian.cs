@@ -86,12 +86,6 @@ public class NPCPedestrian : MonoBehaviour
 		Destroy (GetComponent<Animator> (), 2);
 	}
 
-	IEnumerator DestroyAnimator()
-    {
-		yield return new WaitForSeconds (2);
-		Destroy (GetComponent<Animator> ());
-	}
-
 	void CheckDistanceFromPlayer()
     {
 		
